@@ -299,8 +299,8 @@ public class PlayerControl : MonoBehaviour
 		{
 			SoundMusic.boolsoundbanana=true;
 			// Continues straight on by the same step used to arrive: from cell (0,0,0) onto banana
-			// (1,0,0) gives target (2,0,0). Must run before currentpositioncell is overwritten.
-			movedirection=other.transform.position+(other.transform.position-currentpositioncell);
+			// (1,0,0) gives target (2,playerheight,0). Must run before currentpositioncell is overwritten.
+			movedirection=other.transform.position+(other.transform.position-currentpositioncell)+new Vector3(0,playerheight,0);
 			grounded=true;
 			currentpositioncell=other.transform.position;
 			interaction=1;
@@ -336,7 +336,7 @@ public class PlayerControl : MonoBehaviour
 		if (other.gameObject.tag =="River")
 		{
 			SoundMusic.boolsoundriver=true;
-			movedirection=other.transform.position+(other.transform.position-currentpositioncell);
+			movedirection=other.transform.position+(other.transform.position-currentpositioncell)+new Vector3(0,playerheight,0);
 			currentpositioncell=other.transform.position;
 			grounded=true;
 			interaction=2;
@@ -349,7 +349,7 @@ public class PlayerControl : MonoBehaviour
 			SoundMusic.boolsoundriver=true;
 			// Corners redirect flow using the FlowX/FlowZ offsets set on the tile, not the entry
 			// direction.
-			movedirection=other.transform.position+new Vector3(other.GetComponent<RiverCorner>().FlowX,0,other.GetComponent<RiverCorner>().FlowZ);
+			movedirection=other.transform.position+new Vector3(other.GetComponent<RiverCorner>().FlowX,playerheight,other.GetComponent<RiverCorner>().FlowZ);
 			currentpositioncell=other.transform.position;
 			grounded=true;
 			interaction=3;
