@@ -40,5 +40,6 @@ public class UIManagerInGame : MonoBehaviour
 	{
 		Mission.SetBool("Start",false);
 		Tutorial.SetActive(true);
+		TimerUpdate.keepcounting=true;
 	}
 }

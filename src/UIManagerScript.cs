@@ -53,6 +53,17 @@ public class UIManagerScript : MonoBehaviour
 		dialog.SetBool("ishiddendlgsettings", true);
 	}
 	
+	// Called by the settings dialog's volume slider and mute control; SoundMusic reads both keys.
+	public void SetVolume(float volume)
+	{
+		PlayerPrefs.SetFloat("Volumen",volume);
+	}
+
+	public void SetMute(bool mute)
+	{
+		PlayerPrefs.SetInt("Mute",mute ? 1 : 0);
+	}
+	
 	public void ToggleMenu()
 	{
 		// The gear rotates along with the slide so both stay in step with one state.

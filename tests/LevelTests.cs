@@ -156,6 +156,13 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void TimerCountsDownOnceTheMissionStarts()
+	{
+		Assert.Contains("texts: 0/2, 60 |", Do("click Yes", "wait 1"));
+		Assert.Contains("texts: 0/2, 56, Tutorial", Do("click StartMission", "wait 1.5"));
+	}
+
+	[Fact]
 	public void LevelMenuRestartsGoesBackAndMovesTheStoryOn()
 	{
 		Do("click Yes", "click Next");

@@ -25,14 +25,17 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void SettingsDialogOpensAndCloses()
+	public void SettingsDialogSetsWhatTheMusicFollows()
 	{
 		Do("click OpenSettings");
 		Assert.False(Bool("Settings Dialog", "ishiddendlgsettings"));
 		Assert.True(Bool("Start Button", "isHiddenStart"));
+		Assert.Contains("music 0.50 muted", Do("click SetVolume 0.5", "click SetMute true"));
 		Do("click CloseSettings");
 		Assert.True(Bool("Settings Dialog", "ishiddendlgsettings"));
 		Assert.False(Bool("Start Button", "isHiddenStart"));
+		Assert.Contains("music 0.50 muted", Do("click Yes"));
+		Assert.EndsWith("music 0.50", Do("click GobackMenu", "click SetMute false"));
 	}
 
 	[Fact]
