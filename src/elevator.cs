@@ -75,6 +75,7 @@ public class Elevator : MonoBehaviour
             else
             {
                 transform.position = new Vector3(transform.position.x, levelto * LevelVariables.levelheight, transform.position.z);
+                Player.transform.position = transform.position + new Vector3(0, Player.GetComponent<PlayerControl>().playerheight, 0);
                 LevelVariables.LevelActual = levelto;
                 Player.GetComponent<PlayerControl>().currentpositioncell = transform.position;
                 Player.GetComponent<PlayerControl>().movedirection = Player.transform.position;

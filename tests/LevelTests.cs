@@ -63,7 +63,7 @@ public class LevelTests : Play
 		Assert.Equal(1, LevelVariables.LevelActual);
 		Do("w", "s");
 		Assert.Equal(0, LevelVariables.LevelActual);
-		Assert.Equal(1.1, Find("Player").transform.position.y, 0.1);
+		Assert.Equal(1.1, Find("Player").transform.position.y, 0.001);
 	}
 
 	[Fact]
