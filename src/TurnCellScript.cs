@@ -19,8 +19,8 @@ public class TurnCellScript : MonoBehaviour
 		// Rotates about Z by DegreesPerSecond until the accumulated angle reaches
 		// rotationDegreesAmount. At 45 deg/s and 180 degrees that takes 4 seconds.
 		if (Mathf.Abs (totalRotation) < Mathf.Abs (rotationDegreesAmount) && rotate) {
-			float currentYRotation = transform.rotation.eulerAngles.z;
-			transform.rotation = Quaternion.AngleAxis (currentYRotation + Time.deltaTime * DegreesPerSecond, Vector3.forward);
+			float currentZRotation = transform.rotation.eulerAngles.z;
+			transform.rotation = Quaternion.AngleAxis (currentZRotation + Time.deltaTime * DegreesPerSecond, Vector3.forward);
 			totalRotation += Time.deltaTime * DegreesPerSecond;
 		} else {
 			// Resets, so a later TurnCell call starts a fresh turn.
